@@ -1,4 +1,3 @@
-using KNmMcheqBD;
 using System;
 using System.ServiceModel;
 using Xunit;
