@@ -538,9 +538,13 @@ namespace KNmMcheqBD
         {
             g_valueA = valueA;
             g_valueB = valueB;
-            // Replaces the channel without closing the previous one; the arguments are kept for
-            // InicializaServer.
+            // Aborts the previous channel before replacing it, since after a lost session it may be
+            // faulted; the arguments are kept for InicializaServer.
             ServiceWrapper<IKNmMcheqWCF> client = new ServiceWrapper<IKNmMcheqWCF>(valueA, valueB);
+            if (com != null)
+            {
+                ((IClientChannel)com).Abort();
+            }
             com = client.Channel;
         }
 
