@@ -334,7 +334,7 @@ namespace KNmMcheqBD
                 object[] pDataIN = (object[])p_data_in;
                 object[] pDataOUT;
                 int vReturn = com.ProgramLogin(pDataIN, out pDataOUT, out p_txtError);
-                p_data_out = (object)pDataOUT;
+                p_data_out = pDataOUT;
                 return vReturn;
 
             }
@@ -380,7 +380,7 @@ namespace KNmMcheqBD
             {
                 object[] pDataOut;
                 int vReturn = com.Generic(vDato, out pDataOut);
-                pDataOUT = (object)pDataOut;
+                pDataOUT = pDataOut;
                 return vReturn;
             }
             catch (FaultException ExFault)
@@ -487,8 +487,7 @@ namespace KNmMcheqBD
             {
                 object[] vDato = (object[])pDataIN;
 
-                int vRetorno = com.GenerarRMT(vDato);
-                return (vRetorno);
+                return com.GenerarRMT(vDato);
             }
             catch (FaultException ExFault)
             {
