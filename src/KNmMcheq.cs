@@ -35,11 +35,11 @@ namespace KNmMcheqBD
         private Object g_data_out;
         private string g_Txterror;
         /// <summary>
-        /// With g_valueB, holds the last Set_Appserver arguments so a reconnect builds a channel to
-        /// the same target.
+        /// With g_ServiceName, holds the last Set_Appserver arguments so a reconnect builds a
+        /// channel to the same target.
         /// </summary>
-        private string g_valueA;
-        private string g_valueB;
+        private string g_AppserverAddress;
+        private string g_ServiceName;
 
         /// <summary>
         /// Builds a new channel and logs in again; only usable after Set_Appserver and ProgramLogin
@@ -47,7 +47,7 @@ namespace KNmMcheqBD
         /// </summary>
         private void InicializaServer()
         {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_AppserverAddress, g_ServiceName);
             // A login result of 1 is treated as failure and raised with the server's error text;
             // ProgramLogin returns 0 on communication or timeout failure, so such failures here do
             // not throw.
@@ -535,8 +535,8 @@ namespace KNmMcheqBD
 
         public void Set_Appserver(string valueA, string valueB)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_AppserverAddress = valueA;
+            g_ServiceName = valueB;
             // Aborts the previous channel before replacing it, since after a lost session it may be
             // faulted; the arguments are kept for InicializaServer.
             ServiceWrapper<IKNmMcheqWCF> client = new ServiceWrapper<IKNmMcheqWCF>(valueA, valueB);
